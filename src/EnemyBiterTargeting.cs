@@ -1,0 +1,55 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class EnemyBiterTargeting : EnemyTargeting
+{
+	public EnemyBiterTargeting()
+	{
+	}
+
+	/// <summary>
+	/// Searches only while no target is held. A chosen player is kept until that object is
+	/// destroyed.
+	/// </summary>
+	public virtual void FixedUpdate()
+	{
+		if (!targetObject)
+		{
+			FindTarget();
+		}
+	}
+
+	/// <summary>
+	/// Picks the nearest player strictly closer than maxTargetDistance. If none is in range,
+	/// targetObject is left as it was.
+	/// </summary>
+	public virtual void FindTarget()
+	{
+		// Seeding just above the range lets any in-range player win the first comparison.
+		float num = maxTargetDistance + 1f;
+		System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(GameManager.Singleton().playerControllers);
+		while (enumerator.MoveNext())
+		{
+			object current = enumerator.Current;
+			if (!(current is PlayerController))
+			{
+				current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(PlayerController));
+			}
+			PlayerController playerController = (PlayerController)current;
+			float num2 = Vector3.Distance(base.transform.position, playerController.transform.position);
+			UnityRuntimeServices.Update(enumerator, playerController);
+			if (!(num2 >= maxTargetDistance) && !(num2 >= num))
+			{
+				num = num2;
+				targetObject = playerController.gameObject;
+				UnityRuntimeServices.Update(enumerator, playerController);
+			}
+		}
+	}
+
+	public override void Main()
+	{
+	}
+}

@@ -1,0 +1,92 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class EnemyGhostTargeting : EnemyTargeting
+{
+	public bool targetLanterns;
+
+	private bool targetIsLantern;
+
+	public EnemyGhostTargeting()
+	{
+	}
+
+	/// <summary>
+	/// A lantern target is dropped when the light goes out. If targetLanterns is set while chasing
+	/// a player, the lantern is checked every step so it can take over.
+	/// </summary>
+	public virtual void FixedUpdate()
+	{
+		if (targetIsLantern && !GameManager.Singleton().lantern.IsOn())
+		{
+			targetIsLantern = false;
+			targetObject = null;
+		}
+		if (!targetObject || (targetLanterns && !targetIsLantern))
+		{
+			FindTarget();
+		}
+	}
+
+	/// <summary>
+	/// The lantern comes first. Players are searched only if no target is held.
+	/// </summary>
+	public virtual void FindTarget()
+	{
+		if (targetLanterns)
+		{
+			FindLanternTarget();
+		}
+		if ((bool)targetObject)
+		{
+			return;
+		}
+		float num = maxTargetDistance + 1f;
+		System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(GameManager.Singleton().playerControllers);
+		while (enumerator.MoveNext())
+		{
+			object current = enumerator.Current;
+			if (!(current is PlayerController))
+			{
+				current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(PlayerController));
+			}
+			PlayerController playerController = (PlayerController)current;
+			float num2 = Vector3.Distance(base.transform.position, playerController.transform.position);
+			UnityRuntimeServices.Update(enumerator, playerController);
+			if (!(num2 >= maxTargetDistance) && !(num2 >= num))
+			{
+				num = num2;
+				targetObject = playerController.gameObject;
+				UnityRuntimeServices.Update(enumerator, playerController);
+			}
+		}
+	}
+
+	public virtual void FindLanternTarget()
+	{
+		if (GameManager.Singleton().lantern.IsOn())
+		{
+			// Range is measured to the light object, and the enemy then chases that object.
+			float num = Vector3.Distance(base.transform.position, GameManager.Singleton().lantern.LightObject().transform.position);
+			if (!(num >= maxTargetDistance))
+			{
+				targetObject = GameManager.Singleton().lantern.LightObject();
+				targetIsLantern = true;
+			}
+			else
+			{
+				targetIsLantern = false;
+			}
+		}
+		else
+		{
+			targetIsLantern = false;
+		}
+	}
+
+	public override void Main()
+	{
+	}
+}

@@ -1,0 +1,69 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class GameOverScreen : MonoBehaviour
+{
+	public bool shouldDraw;
+
+	public GUISkin gameOverSkin;
+
+	private int finalPoints;
+
+	private bool gotHighScore;
+
+	public GameOverScreen()
+	{
+	}
+
+	/// <summary>
+	/// Only the first Die counts, so the score is read and the high score saved once.
+	/// </summary>
+	public virtual void Die()
+	{
+		if (!shouldDraw)
+		{
+			gotHighScore = false;
+			shouldDraw = true;
+			finalPoints = RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke(GameManager.Singleton().playerControllers[0], "ScoreInt", new object[0], typeof(MonoBehaviour)));
+			// A missing HighScore key reads as 0, so any positive first score is recorded.
+			if (finalPoints > PlayerPrefs.GetInt("HighScore"))
+			{
+				PlayerPrefs.SetInt("HighScore", finalPoints);
+				gotHighScore = true;
+			}
+		}
+	}
+
+	public virtual void Update()
+	{
+		// Enter returns to the scene named "title".
+		if (shouldDraw && Input.GetKeyDown("return"))
+		{
+			Application.LoadLevel("title");
+		}
+	}
+
+	public virtual void OnGUI()
+	{
+		if (shouldDraw)
+		{
+			GUI.skin = gameOverSkin;
+			GUILayout.BeginArea(new Rect(0f, 0f, Screen.width, Screen.height));
+			GUILayout.Box("you died.");
+			GUILayout.Box(RuntimeServices.op_Addition(finalPoints, " points"));
+			if (gotHighScore)
+			{
+				GUILayout.Box("you got the high score!");
+			}
+			GUILayout.Box("hit enter to continue");
+			GUILayout.EndArea();
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,133 @@
+using System;
+using System.Collections;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Swaps a set of renderers between a lit material and the material they started with.
+/// </summary>
+[Serializable]
+public class LitMaterialSwitcher : MonoBehaviour
+{
+	public GameObject[] initLitGameObjects;
+	public Material litMaterial;
+	private UnityScript.Lang.Array litRenderers = new UnityScript.Lang.Array();
+	private Material unlitMaterial;
+	private bool isLit;
+
+	public virtual void Start()
+	{
+		int i = 0;
+		GameObject[] array = initLitGameObjects;
+		for (int length = array.Length; i < length; i++)
+		{
+			// Objects without a renderer are skipped with a log, so litRenderers may be shorter
+			// than initLitGameObjects.
+			if (array[i].renderer)
+			{
+				litRenderers.Add(array[i].renderer);
+			}
+			else
+			{
+				Debug.Log("WARNING: no renderer found in object!");
+			}
+		}
+
+		// The first renderer's starting material becomes the unlit material for all of them; this
+		// needs at least one renderer with a renderer component.
+		unlitMaterial = (Material) UnityRuntimeServices.GetProperty(litRenderers[0], "material");
+	}
+
+	public virtual void OnTriggerEnter(Collider aCollider)
+	{
+		LightSphere lightSphere = (LightSphere) aCollider.gameObject.GetComponent(typeof(LightSphere));
+		if (lightSphere)
+		{
+			lightSphere.AddLitMaterialSwitcher(this);
+		}
+	}
+
+	public virtual void OnTriggerExit(Collider aCollider)
+	{
+		LightSphere lightSphere = (LightSphere) aCollider.gameObject.GetComponent(typeof(LightSphere));
+		if (lightSphere)
+		{
+			lightSphere.RemoveLitMaterialSwitcher(this);
+		}
+	}
+
+	public virtual void IsLit(bool aIsLit)
+	{
+		Material material = null;
+		if (aIsLit)
+		{
+			material = litMaterial;
+		}
+		else
+		{
+			material = unlitMaterial;
+		}
+
+		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(litRenderers);
+		while (enumerator.MoveNext())
+		{
+			object current = enumerator.Current;
+			Renderer renderer = (Renderer) current;
+			renderer.material = material;
+			UnityRuntimeServices.Update(enumerator, renderer);
+		}
+
+		// Stored so renderers added later via AddLitRenderer get the matching material.
+		isLit = aIsLit;
+	}
+
+	public virtual void AddLitRenderer(Renderer aRenderer)
+	{
+		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(litRenderers);
+		while (enumerator.MoveNext())
+		{
+			object current = enumerator.Current;
+			Renderer renderer = (Renderer) current;
+			// Returning early keeps each renderer in the list at most once.
+			if (renderer == aRenderer)
+			{
+				return;
+			}
+		}
+
+		Material material = null;
+		if (isLit)
+		{
+			material = litMaterial;
+		}
+		else
+		{
+			material = unlitMaterial;
+		}
+
+		aRenderer.material = material;
+		litRenderers.Add(aRenderer);
+	}
+
+	/// <summary>
+	/// Removes only the first match; a renderer not in the list is ignored.
+	/// </summary>
+	public virtual void RemoveLitRenderer(Renderer aRenderer)
+	{
+		int num = 0;
+		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(litRenderers);
+		while (enumerator.MoveNext())
+		{
+			object current = enumerator.Current;
+			Renderer renderer = (Renderer) current;
+			if (renderer == aRenderer)
+			{
+				litRenderers.RemoveAt(num);
+				break;
+			}
+
+			num++;
+		}
+	}
+}

@@ -1,0 +1,57 @@
+using UnityEngine;
+
+[RequireComponent (typeof(Rigidbody)) ]
+public class  Projectile : MonoBehaviour {
+	public int team;
+	public float  moveSpeed = 5.0f;
+	public bool destroyOnTerrainHit = true;
+	
+	public GameObject  hitEffects;
+	
+	LightSlowed  lightSlowed;
+	GuardianAction  onHitAction;
+		
+	public virtual void Start (){
+		lightSlowed =  (LightSlowed)GetComponent(typeof(LightSlowed));
+		onHitAction =  (GuardianAction)GetComponent(typeof(GuardianAction));
+	}
+	
+	// Collisions
+	public virtual void OnTriggerEnter ( Collider  aCollider ){
+		// Hit effects spawn here only on a health handler of another team, so same-team hits and
+		// colliders without one show none unless they are terrain.
+		HealthHandler hh = (HealthHandler)aCollider.GetComponent(typeof(HealthHandler));
+		if ( hitEffects && hh && hh.team != team )
+			Instantiate (hitEffects, transform.position, transform.rotation);
+		
+		if ( onHitAction ) onHitAction.OnHit( aCollider );
+		
+		// A terrain hit can spawn a second hit effect if the terrain also carries an opposing
+		// health handler.
+		if ( destroyOnTerrainHit && (IsTerrain)aCollider.GetComponent(typeof(IsTerrain)) ){
+			if ( hitEffects )
+				Instantiate (hitEffects, transform.position, transform.rotation);
+			
+			Destroy(gameObject);
+		}
+	}
+	
+	public virtual void Update (){
+		if ( lightSlowed )
+			if ( rigidbody.velocity.magnitude > 0 )
+				if ( lightSlowed.isLit ){
+					// Slowing applies only while speed equals moveSpeed exactly, so the factor is
+					// applied once rather than compounding every frame.
+					if ( rigidbody.velocity.magnitude == moveSpeed )
+						rigidbody.velocity = rigidbody.velocity.normalized * moveSpeed * lightSlowed.lightSlowFactor;
+				}
+				else if ( rigidbody.velocity.magnitude != moveSpeed ) 
+					rigidbody.velocity = rigidbody.velocity.normalized * moveSpeed;
+	}
+	
+	public virtual void SetDirection ( Vector3 aDir ) {
+		if ( moveSpeed > 0 )
+			rigidbody.velocity = aDir.normalized * moveSpeed;
+		else Debug.Log("I didn't plan on < 0 projectile speeds!");
+	}
+}
