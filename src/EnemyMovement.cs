@@ -63,13 +63,13 @@ public class EnemyMovement : MonoBehaviour
 	public virtual void Update()
 	{
 		Vector3 vector = Vector3.zero;
-		// Only positive x knockback is kept. Anything under 0.5, including all leftward pushes, is
+		// An x knockback either way is kept while its size is at least 0.5; anything smaller is
 		// cleared.
-		if (!(forceXVelocity >= 0.5f))
+		if (!(Mathf.Abs(forceXVelocity) >= 0.5f))
 		{
 			forceXVelocity = 0f;
 		}
-		if (!(forceXVelocity <= 0f))
+		if (!(Mathf.Abs(forceXVelocity) <= 0f))
 		{
 			forceXVelocity = Mathf.Lerp(forceXVelocity, 0f, Time.deltaTime * 5f);
 		}
@@ -99,7 +99,7 @@ public class EnemyMovement : MonoBehaviour
 			{
 				vector2 = vector2.normalized;
 				// While a knockback is active, chasing is skipped.
-				if (!(forceXVelocity <= 0f))
+				if (!(Mathf.Abs(forceXVelocity) <= 0f))
 				{
 				}
 				else if (!(value <= desiredDistFromTarget))
@@ -168,8 +168,8 @@ public class EnemyMovement : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Replaces, not adds to, the current force velocity. The x part is only kept if it is at least
-	/// 0.5.
+	/// Replaces, not adds to, the current force velocity. The x part is only kept if its size is at
+	/// least 0.5.
 	/// </summary>
 	public virtual void ApplyForceVelocity(Vector3 aVelocity)
 	{

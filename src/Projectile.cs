@@ -9,11 +9,11 @@ public class  Projectile : MonoBehaviour {
 	public GameObject  hitEffects;
 	
 	LightSlowed  lightSlowed;
-	GuardianAction  onHitAction;
+	OnHitBehaviour  onHitAction;
 		
 	public virtual void Start (){
 		lightSlowed =  (LightSlowed)GetComponent(typeof(LightSlowed));
-		onHitAction =  (GuardianAction)GetComponent(typeof(GuardianAction));
+		onHitAction =  (OnHitBehaviour)GetComponent(typeof(OnHitBehaviour));
 	}
 	
 	// Collisions
@@ -40,9 +40,9 @@ public class  Projectile : MonoBehaviour {
 		if ( lightSlowed )
 			if ( rigidbody.velocity.magnitude > 0 )
 				if ( lightSlowed.isLit ){
-					// Slowing applies only while speed equals moveSpeed exactly, so the factor is
-					// applied once rather than compounding every frame.
-					if ( rigidbody.velocity.magnitude == moveSpeed )
+					// Slowing applies only while speed equals moveSpeed (to float rounding), so the
+					// factor is applied once rather than compounding every frame.
+					if ( Mathf.Abs(rigidbody.velocity.magnitude - moveSpeed) < 0.001f )
 						rigidbody.velocity = rigidbody.velocity.normalized * moveSpeed * lightSlowed.lightSlowFactor;
 				}
 				else if ( rigidbody.velocity.magnitude != moveSpeed ) 

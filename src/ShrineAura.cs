@@ -74,7 +74,7 @@ public class ShrineAura :  MonoBehaviour {
 				pointsLeft -= pointsForThisFrame;
 
 				GameManager.Singleton().lantern.FeedPoints( pointsForThisFrame );
-				GameManager.Singleton().playerControllers[0].AddPoints( pointsForThisFrame );
+				((PlayerController)GameManager.Singleton().playerControllers[0]).AddPoints( pointsForThisFrame );
 			}
 		
 		// Weights track the remaining fraction: 1 when full, 0 when drained.
