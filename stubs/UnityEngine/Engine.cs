@@ -13,14 +13,12 @@ namespace UnityEngine
 		Once = 1,
 		Clamp = 1,
 		Loop = 2,
-		PingPong = 4,
 		ClampForever = 8
 	}
 
 	public enum AnimationBlendMode
 	{
-		Blend,
-		Additive
+		Blend
 	}
 
 	/// <summary>

@@ -109,8 +109,6 @@ namespace UnityEngine
 
 		public Transform transform { get; }
 
-		public bool activeSelf => active;
-
 		public bool activeInHierarchy => active && !destroyed && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
 		public Renderer renderer => (Renderer)GetComponent(typeof(Renderer));
@@ -170,7 +168,7 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 
-		public Component GetComponentInChildren(Type t) => gameObject.GetComponentInChildren(t);
+		public Component GetComponentInChildren(Type type) => gameObject.GetComponentInChildren(type);
 
 		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
 	}
