@@ -16,7 +16,7 @@ public class LitMaterialSwitcher : MonoBehaviour
 	private Material unlitMaterial;
 	private bool isLit;
 
-	public virtual void Start()
+	public virtual void Awake()
 	{
 		int i = 0;
 		GameObject[] array = initLitGameObjects;

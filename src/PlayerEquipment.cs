@@ -16,7 +16,7 @@ public class PlayerEquipment : MonoBehaviour
 	private LitMaterialSwitcher litMaterialSwitcher;
 	private bool isEnabled = true;
 
-	public virtual void Start()
+	public virtual void Awake()
 	{
 		litMaterialSwitcher = (LitMaterialSwitcher) GetComponent(typeof(LitMaterialSwitcher));
 	}

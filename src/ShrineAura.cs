@@ -68,9 +68,8 @@ public class ShrineAura :  MonoBehaviour {
 			if ( pointsLeft > 0 ) {
 				// At 5 points per second and 0.02s per frame, 0.1 points move from the shrine to
 				// the lantern and player one.
-				float pointsForThisFrame = Time.deltaTime * pointsPerSec;
-				// The last frame can take pointsLeft slightly below zero, which makes the full
-				// weight slightly negative.
+				// The last frame takes only what is left, so pointsLeft stops at zero.
+				float pointsForThisFrame = Mathf.Min(Time.deltaTime * pointsPerSec, pointsLeft);
 				pointsLeft -= pointsForThisFrame;
 
 				GameManager.Singleton().lantern.FeedPoints( pointsForThisFrame );

@@ -58,8 +58,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Runs one frame: Start for new behaviours, FixedUpdate, physics, Update, coroutines, OnGUI,
-		/// then destroys and a pending level load.
+		/// Runs one frame: Awake, then Start for new behaviours, FixedUpdate, physics, Update,
+		/// coroutines, OnGUI, then destroys and a pending level load.
 		/// </summary>
 		public static void Frame(float deltaTime)
 		{
@@ -69,6 +69,10 @@ namespace UnityEngine
 			List<MonoBehaviour> fresh;
 			while ((fresh = Behaviours(false)).Count > 0)
 			{
+				foreach (MonoBehaviour behaviour in fresh)
+				{
+					Call(behaviour, "Awake");
+				}
 				foreach (MonoBehaviour behaviour in fresh)
 				{
 					behaviour.started = true;

@@ -187,6 +187,8 @@ namespace UnityEngine
 
 		public static float Max(float a, float b) => Math.Max(a, b);
 
+		public static float Min(float a, float b) => Math.Min(a, b);
+
 		public static int RoundToInt(float f) => (int)Math.Round(f);
 	}
 }
