@@ -55,22 +55,12 @@ public class EnemyAnimations : MonoBehaviour
 			array.Add(lookUpAnimName);
 			array.Add(lookForwardAnimName);
 			array.Add(lookDownAnimName);
-			System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(array);
-			while (enumerator.MoveNext())
+			foreach (string clip in array)
 			{
-				object current = enumerator.Current;
-				if (!(current is string))
-				{
-					current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(string));
-				}
-				string clip = (string)current;
 				// Each look clip must exist under its name, or indexing the Animation fails here.
 				enemyAnim[clip].layer = 2;
-				UnityRuntimeServices.Update(enumerator, clip);
 				enemyAnim[clip].AddMixingTransform(lookTransform, false);
-				UnityRuntimeServices.Update(enumerator, clip);
 				enemyAnim[clip].blendMode = AnimationBlendMode.Blend;
-				UnityRuntimeServices.Update(enumerator, clip);
 			}
 		}
 		enemyAnim[attackAnimName].layer = 3;

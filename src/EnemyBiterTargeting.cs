@@ -29,22 +29,13 @@ public class EnemyBiterTargeting : EnemyTargeting
 	{
 		// Seeding just above the range lets any in-range player win the first comparison.
 		float num = maxTargetDistance + 1f;
-		System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(GameManager.Singleton().playerControllers);
-		while (enumerator.MoveNext())
+		foreach (PlayerController playerController in GameManager.Singleton().playerControllers)
 		{
-			object current = enumerator.Current;
-			if (!(current is PlayerController))
-			{
-				current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(PlayerController));
-			}
-			PlayerController playerController = (PlayerController)current;
 			float num2 = Vector3.Distance(base.transform.position, playerController.transform.position);
-			UnityRuntimeServices.Update(enumerator, playerController);
 			if (!(num2 >= maxTargetDistance) && !(num2 >= num))
 			{
 				num = num2;
 				targetObject = playerController.gameObject;
-				UnityRuntimeServices.Update(enumerator, playerController);
 			}
 		}
 	}

@@ -26,7 +26,7 @@ public class EnemyController : MonoBehaviour
 	{
 		// Cleared first so movement, attack and animation stop on the next frame.
 		isAlive = false;
-		UnityRuntimeServices.Invoke(GameManager.Singleton().playerControllers[0], "AddPoints", new object[1] { pointWorth }, typeof(MonoBehaviour));
+		((PlayerController)GameManager.Singleton().playerControllers[0]).AddPoints(pointWorth);
 		yield return new WaitForSeconds(1f);
 		UnityEngine.Object.Instantiate(deathEffects, base.transform.position, Quaternion.identity);
 		UnityEngine.Object.Destroy(base.gameObject);

@@ -39,7 +39,7 @@ public class GameManager
 	/// </summary>
 	public virtual void AddPointsForPlayer(float aPoints, int aPlayerIndex)
 	{
-		UnityRuntimeServices.Invoke(playerControllers[aPlayerIndex], "AddPoints", new object[1] { aPoints }, typeof(MonoBehaviour));
+		((PlayerController)playerControllers[aPlayerIndex]).AddPoints(aPoints);
 	}
 
 	/// <summary>

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -27,7 +26,7 @@ public class GameOverScreen : MonoBehaviour
 		{
 			gotHighScore = false;
 			shouldDraw = true;
-			finalPoints = RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke(GameManager.Singleton().playerControllers[0], "ScoreInt", new object[0], typeof(MonoBehaviour)));
+			finalPoints = ((PlayerController)GameManager.Singleton().playerControllers[0]).ScoreInt();
 			// A missing HighScore key reads as 0, so any positive first score is recorded.
 			if (finalPoints > PlayerPrefs.GetInt("HighScore"))
 			{
@@ -53,7 +52,7 @@ public class GameOverScreen : MonoBehaviour
 			GUI.skin = gameOverSkin;
 			GUILayout.BeginArea(new Rect(0f, 0f, Screen.width, Screen.height));
 			GUILayout.Box("you died.");
-			GUILayout.Box(RuntimeServices.op_Addition(finalPoints, " points"));
+			GUILayout.Box(finalPoints + " points");
 			if (gotHighScore)
 			{
 				GUILayout.Box("you got the high score!");

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -36,20 +35,16 @@ public class LightSphere : MonoBehaviour
 		// Scale is energy over 100, e.g. 50 energy gives half size; a negative energy gives a
 		// negative scale.
 		transform.localScale = new Vector3(1f, 1f, 1f) * (energyRemaining / 100f);
-		lightMeter.text = RuntimeServices.op_Addition(string.Empty, Mathf.RoundToInt(energyRemaining));
+		lightMeter.text = Mathf.RoundToInt(energyRemaining).ToString();
 	}
 
 	public virtual void TurnOn()
 	{
 		isOn = true;
 		lightMesh.transform.localScale = originalMeshScale;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(litMaterialSwitchers);
-		while (enumerator.MoveNext())
+		foreach (LitMaterialSwitcher litMaterialSwitcher in litMaterialSwitchers)
 		{
-			object current = enumerator.Current;
-			LitMaterialSwitcher litMaterialSwitcher = (LitMaterialSwitcher) current;
 			PlayerController playerController = (PlayerController) litMaterialSwitcher.GetComponent(typeof(PlayerController));
-			UnityRuntimeServices.Update(enumerator, litMaterialSwitcher);
 			if (playerController)
 			{
 				playerController.isLit = isOn;
@@ -65,13 +60,9 @@ public class LightSphere : MonoBehaviour
 		// Shrinks the mesh to a thousandth rather than hiding it, so TurnOn only has to restore
 		// the scale.
 		lightMesh.transform.localScale = originalMeshScale / 1000f;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(litMaterialSwitchers);
-		while (enumerator.MoveNext())
+		foreach (LitMaterialSwitcher litMaterialSwitcher in litMaterialSwitchers)
 		{
-			object current = enumerator.Current;
-			LitMaterialSwitcher litMaterialSwitcher = (LitMaterialSwitcher) current;
 			PlayerController playerController = (PlayerController) litMaterialSwitcher.GetComponent(typeof(PlayerController));
-			UnityRuntimeServices.Update(enumerator, litMaterialSwitcher);
 			if (playerController)
 			{
 				playerController.isLit = isOn;

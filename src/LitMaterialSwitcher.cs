@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -36,7 +35,7 @@ public class LitMaterialSwitcher : MonoBehaviour
 
 		// The first renderer's starting material becomes the unlit material for all of them; this
 		// needs at least one renderer with a renderer component.
-		unlitMaterial = (Material) UnityRuntimeServices.GetProperty(litRenderers[0], "material");
+		unlitMaterial = ((Renderer) litRenderers[0]).material;
 	}
 
 	public virtual void OnTriggerEnter(Collider aCollider)
@@ -69,13 +68,9 @@ public class LitMaterialSwitcher : MonoBehaviour
 			material = unlitMaterial;
 		}
 
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(litRenderers);
-		while (enumerator.MoveNext())
+		foreach (Renderer renderer in litRenderers)
 		{
-			object current = enumerator.Current;
-			Renderer renderer = (Renderer) current;
 			renderer.material = material;
-			UnityRuntimeServices.Update(enumerator, renderer);
 		}
 
 		// Stored so renderers added later via AddLitRenderer get the matching material.
@@ -84,11 +79,8 @@ public class LitMaterialSwitcher : MonoBehaviour
 
 	public virtual void AddLitRenderer(Renderer aRenderer)
 	{
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(litRenderers);
-		while (enumerator.MoveNext())
+		foreach (Renderer renderer in litRenderers)
 		{
-			object current = enumerator.Current;
-			Renderer renderer = (Renderer) current;
 			// Returning early keeps each renderer in the list at most once.
 			if (renderer == aRenderer)
 			{
@@ -116,11 +108,8 @@ public class LitMaterialSwitcher : MonoBehaviour
 	public virtual void RemoveLitRenderer(Renderer aRenderer)
 	{
 		int num = 0;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(litRenderers);
-		while (enumerator.MoveNext())
+		foreach (Renderer renderer in litRenderers)
 		{
-			object current = enumerator.Current;
-			Renderer renderer = (Renderer) current;
 			if (renderer == aRenderer)
 			{
 				litRenderers.RemoveAt(num);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -46,50 +45,35 @@ public class PlayerAnimation : MonoBehaviour
 		array.Add(lookUpAnimName);
 		array.Add(lookForwardAnimName);
 		array.Add(lookDownAnimName);
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(array);
-		while (enumerator.MoveNext())
+		foreach (string text in array)
 		{
-			object current = enumerator.Current;
-			string text = (string) current;
 			// Look poses use layer 2 with Blend mode, so their weights from SetLookDegreesAngle
 			// mix over the run or idle base.
 			playerAnim[text].layer = 2;
-			UnityRuntimeServices.Update(enumerator, text);
 			playerAnim[text].blendMode = AnimationBlendMode.Blend;
-			UnityRuntimeServices.Update(enumerator, text);
 			playerAnim[text].wrapMode = WrapMode.ClampForever;
-			UnityRuntimeServices.Update(enumerator, text);
 			// The false flag adds only that bone, not its children, so each spine bone, arm and
 			// head is listed one by one; the paths must match the model's hierarchy.
 			playerAnim[text].AddMixingTransform(playerModel.transform.Find("Armature/root/spine"), false);
-			UnityRuntimeServices.Update(enumerator, text);
 			playerAnim[text].AddMixingTransform(playerModel.transform.Find("Armature/root/spine/spine_001"), false);
-			UnityRuntimeServices.Update(enumerator, text);
 			playerAnim[text].AddMixingTransform(playerModel.transform.Find("Armature/root/spine/spine_001/spine_002"), false);
-			UnityRuntimeServices.Update(enumerator, text);
 			playerAnim[text].AddMixingTransform(playerModel.transform.Find("Armature/root/spine/spine_001/spine_002/spine_003"), false);
-			UnityRuntimeServices.Update(enumerator, text);
 			playerAnim[text]
 				.AddMixingTransform(playerModel.transform.Find("Armature/root/spine/spine_001/spine_002/spine_003/spine_004"), false);
-			UnityRuntimeServices.Update(enumerator, text);
 			playerAnim[text]
 				.AddMixingTransform(
 					playerModel.transform.Find("Armature/root/spine/spine_001/spine_002/spine_003/spine_004/spine_005"), false);
-			UnityRuntimeServices.Update(enumerator, text);
 			playerAnim[text]
 				.AddMixingTransform(
 					playerModel.transform.Find("Armature/root/spine/spine_001/spine_002/spine_003/spine_004/spine_005/spine_006"), false);
-			UnityRuntimeServices.Update(enumerator, text);
 			playerAnim[text]
 				.AddMixingTransform(
 					playerModel.transform.Find(
 						"Armature/root/spine/spine_001/spine_002/spine_003/spine_004/spine_005/spine_006/arm"), false);
-			UnityRuntimeServices.Update(enumerator, text);
 			playerAnim[text]
 				.AddMixingTransform(
 					playerModel.transform.Find(
 						"Armature/root/spine/spine_001/spine_002/spine_003/spine_004/spine_005/spine_006/head"), false);
-			UnityRuntimeServices.Update(enumerator, text);
 		}
 
 		// Starts with the look-down pose active until the first look angle arrives.

@@ -28,7 +28,7 @@ public class PlayerEquipment : MonoBehaviour
 		{
 			int num = lastWeaponIndex + 1;
 			// Wraps to the first weapon after the last one.
-			if (num > Extensions.get_length(weapons) - 1)
+			if (num > weapons.Length - 1)
 			{
 				num = 0;
 			}

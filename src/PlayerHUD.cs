@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -12,17 +11,11 @@ public class PlayerHUD : MonoBehaviour
 	{
 		// Always shows the first registered player, so the list must have one entry before the HUD
 		// draws.
-		object obj = GameManager.Singleton().playerControllers[0];
-		if (!(obj is PlayerController))
-		{
-			obj = RuntimeServices.Coerce(obj, typeof(PlayerController));
-		}
-
-		PlayerController playerController = (PlayerController) obj;
+		PlayerController playerController = (PlayerController) GameManager.Singleton().playerControllers[0];
 		GUI.skin = scoreSkin;
 		// Both boxes span the whole screen; each skin decides where its text lands.
-		GUI.Box(new Rect(0f, 0f, Screen.width, Screen.height), RuntimeServices.op_Addition(" ", playerController.ScoreInt()));
+		GUI.Box(new Rect(0f, 0f, Screen.width, Screen.height), " " + playerController.ScoreInt());
 		GUI.skin = healthSkin;
-		GUI.Box(new Rect(0f, 0f, Screen.width, Screen.height), RuntimeServices.op_Addition("hp:", playerController.HealthInt()));
+		GUI.Box(new Rect(0f, 0f, Screen.width, Screen.height), "hp:" + playerController.HealthInt());
 	}
 }
