@@ -16,13 +16,9 @@ public class Clamp2D : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		float num = zDepth;
-		Vector3 vector = base.transform.position;
-		float z;
-		vector.z = z = num;
-		Vector3 vector2 = vector;
-		Vector3 vector3;
-		base.transform.position = vector3 = vector2;
+		Vector3 position = base.transform.position;
+		position.z = zDepth;
+		base.transform.position = position;
 	}
 
 	public virtual void Main()

@@ -70,23 +70,15 @@ public class Lantern : MonoBehaviour
 	{
 		lightSphere.TurnOff();
 		base.transform.position = aJoint.position;
-		float num = base.transform.position.y + defaultLanternY;
-		Vector3 vector = base.transform.position;
-		float y;
-		vector.y = y = num;
-		Vector3 vector2 = vector;
-		Vector3 vector3;
-		base.transform.position = vector3 = vector2;
+		Vector3 position = base.transform.position;
+		position.y += defaultLanternY;
+		base.transform.position = position;
 		// Parenting happens after positioning, so the offset becomes the local placement under the
 		// joint.
 		base.transform.parent = aJoint;
-		int num2 = 0;
-		Vector3 vector4 = lanternModel.transform.position;
-		float z;
-		vector4.z = z = num2;
-		Vector3 vector5 = vector4;
-		Vector3 vector6;
-		lanternModel.transform.position = vector6 = vector5;
+		Vector3 modelPosition = lanternModel.transform.position;
+		modelPosition.z = 0f;
+		lanternModel.transform.position = modelPosition;
 		lanternAnims.PickedUp();
 		if ((bool)parentShrineAura)
 		{
@@ -101,21 +93,13 @@ public class Lantern : MonoBehaviour
 	{
 		base.transform.parent = null;
 		base.transform.rotation = aRotation;
-		float num = aGroundHeight;
-		Vector3 vector = base.transform.position;
-		float y;
-		vector.y = y = num;
-		Vector3 vector2 = vector;
-		Vector3 vector3;
-		base.transform.position = vector3 = vector2;
+		Vector3 position = base.transform.position;
+		position.y = aGroundHeight;
+		base.transform.position = position;
 		lightSphere.TurnOn();
-		int num2 = 1;
-		Vector3 vector4 = lanternModel.transform.position;
-		float z;
-		vector4.z = z = num2;
-		Vector3 vector5 = vector4;
-		Vector3 vector6;
-		lanternModel.transform.position = vector6 = vector5;
+		Vector3 modelPosition = lanternModel.transform.position;
+		modelPosition.z = 1f;
+		lanternModel.transform.position = modelPosition;
 		lanternAnims.PutDown();
 		if ((bool)parentShrineAura)
 		{

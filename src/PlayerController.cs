@@ -155,19 +155,19 @@ public class PlayerController : MonoBehaviour
 			Time.deltaTime * num2);
 		if ((bool) heldLantern)
 		{
-			object value = null;
+			Vector3 lanternDir;
 			if (lookPos.x > position.x)
 			{
-				value = new Vector3(0f, 0f, -1f);
+				lanternDir = new Vector3(0f, 0f, -1f);
 			}
 			else
 			{
-				value = new Vector3(0f, 0f, 1f);
+				lanternDir = new Vector3(0f, 0f, 1f);
 			}
 
 			heldLantern.gameObject.transform.rotation = Quaternion.Slerp(
 				heldLantern.gameObject.transform.rotation, 
-				Quaternion.LookRotation((Vector3) value, Vector3.up), 
+				Quaternion.LookRotation(lanternDir, Vector3.up), 
 				Time.deltaTime * num2);
 		}
 
