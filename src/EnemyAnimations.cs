@@ -131,32 +131,32 @@ public class EnemyAnimations : MonoBehaviour
 		for (; aAngle < 0; aAngle += 360f)
 		{
 		}
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = 0f;
-		float num4;
+		float forwardWeight = 0f;
+		float upWeight = 0f;
+		float downWeight = 0f;
+		float degreesFromVertical;
 		// Angles from 180 to 360 blend forward with down. Those below 180 blend forward with up.
 		if (aAngle >= 180f)
 		{
-			num4 = Mathf.Abs(aAngle - 270f);
-			if (!(num4 <= 0f))
+			degreesFromVertical = Mathf.Abs(aAngle - 270f);
+			if (!(degreesFromVertical <= 0f))
 			{
-				num = num4 / 90f;
+				forwardWeight = degreesFromVertical / 90f;
 			}
-			num3 = 1f - num;
+			downWeight = 1f - forwardWeight;
 		}
 		else
 		{
-			num4 = Mathf.Abs(aAngle - 90f);
-			if (!(num4 <= 0f))
+			degreesFromVertical = Mathf.Abs(aAngle - 90f);
+			if (!(degreesFromVertical <= 0f))
 			{
-				num = num4 / 90f;
+				forwardWeight = degreesFromVertical / 90f;
 			}
-			num2 = 1f - num;
+			upWeight = 1f - forwardWeight;
 		}
-		enemyAnim[lookForwardAnimName].weight = num;
-		enemyAnim[lookUpAnimName].weight = num2;
-		enemyAnim[lookDownAnimName].weight = num3;
+		enemyAnim[lookForwardAnimName].weight = forwardWeight;
+		enemyAnim[lookUpAnimName].weight = upWeight;
+		enemyAnim[lookDownAnimName].weight = downWeight;
 		enemyAnim[lookForwardAnimName].enabled = true;
 		enemyAnim[lookUpAnimName].enabled = true;
 		enemyAnim[lookDownAnimName].enabled = true;

@@ -50,8 +50,8 @@ public class EnemyAttackSpawner : MonoBehaviour
 	{
 		if (enemyController.IsAlive() && enemyTargeting.HasTarget() && canFire)
 		{
-			float num = Vector3.Distance(base.transform.position, enemyTargeting.TargetTransform().position);
-			if (!(num < minAttackDist) && !(num > maxAttackDist))
+			float targetDist = Vector3.Distance(base.transform.position, enemyTargeting.TargetTransform().position);
+			if (!(targetDist < minAttackDist) && !(targetDist > maxAttackDist))
 			{
 				// canFire is cleared at the start of Fire, so no second coroutine starts before
 				// the cooldown ends.

@@ -28,13 +28,13 @@ public class EnemyBiterTargeting : EnemyTargeting
 	public virtual void FindTarget()
 	{
 		// Seeding just above the range lets any in-range player win the first comparison.
-		float num = maxTargetDistance + 1f;
+		float closestDist = maxTargetDistance + 1f;
 		foreach (PlayerController playerController in GameManager.Singleton().playerControllers)
 		{
-			float num2 = Vector3.Distance(base.transform.position, playerController.transform.position);
-			if (!(num2 >= maxTargetDistance) && !(num2 >= num))
+			float dist = Vector3.Distance(base.transform.position, playerController.transform.position);
+			if (!(dist >= maxTargetDistance) && !(dist >= closestDist))
 			{
-				num = num2;
+				closestDist = dist;
 				targetObject = playerController.gameObject;
 			}
 		}

@@ -43,13 +43,13 @@ public class EnemyGhostTargeting : EnemyTargeting
 		{
 			return;
 		}
-		float num = maxTargetDistance + 1f;
+		float closestDist = maxTargetDistance + 1f;
 		foreach (PlayerController playerController in GameManager.Singleton().playerControllers)
 		{
-			float num2 = Vector3.Distance(base.transform.position, playerController.transform.position);
-			if (!(num2 >= maxTargetDistance) && !(num2 >= num))
+			float dist = Vector3.Distance(base.transform.position, playerController.transform.position);
+			if (!(dist >= maxTargetDistance) && !(dist >= closestDist))
 			{
-				num = num2;
+				closestDist = dist;
 				targetObject = playerController.gameObject;
 			}
 		}
@@ -60,8 +60,8 @@ public class EnemyGhostTargeting : EnemyTargeting
 		if (GameManager.Singleton().lantern.IsOn())
 		{
 			// Range is measured to the light object, and the enemy then chases that object.
-			float num = Vector3.Distance(base.transform.position, GameManager.Singleton().lantern.LightObject().transform.position);
-			if (!(num >= maxTargetDistance))
+			float lightDist = Vector3.Distance(base.transform.position, GameManager.Singleton().lantern.LightObject().transform.position);
+			if (!(lightDist >= maxTargetDistance))
 			{
 				targetObject = GameManager.Singleton().lantern.LightObject();
 				targetIsLantern = true;

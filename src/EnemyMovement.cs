@@ -62,7 +62,7 @@ public class EnemyMovement : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		Vector3 vector = Vector3.zero;
+		Vector3 movement = Vector3.zero;
 		// An x knockback either way is kept while its size is at least 0.5; anything smaller is
 		// cleared.
 		if (!(Mathf.Abs(forceXVelocity) >= 0.5f))
@@ -82,39 +82,39 @@ public class EnemyMovement : MonoBehaviour
 			}
 			forceYVelocity = Mathf.Lerp(forceYVelocity, 0f - fallSpeed, Time.deltaTime);
 		}
-		vector.x = forceXVelocity * Time.deltaTime;
-		vector.y = forceYVelocity * Time.deltaTime;
+		movement.x = forceXVelocity * Time.deltaTime;
+		movement.y = forceYVelocity * Time.deltaTime;
 		if (enemyController.IsAlive() && enemyTargeting.HasTarget())
 		{
 			Vector3 position = enemyTargeting.TargetTransform().position;
-			float value = Vector3.Distance(base.transform.position, position);
-			Vector3 vector2 = position - base.transform.position;
-			vector2.z = 0f;
+			float targetDist = Vector3.Distance(base.transform.position, position);
+			Vector3 targetDir = position - base.transform.position;
+			targetDir.z = 0f;
 			// Ground enemies steer only horizontally. Fliers keep the y component.
 			if (!canMoveVert)
 			{
-				vector2.y = 0f;
+				targetDir.y = 0f;
 			}
 			if (canMove)
 			{
-				vector2 = vector2.normalized;
+				targetDir = targetDir.normalized;
 				// While a knockback is active, chasing is skipped.
 				if (!(Mathf.Abs(forceXVelocity) <= 0f))
 				{
 				}
-				else if (!(value <= desiredDistFromTarget))
+				else if (!(targetDist <= desiredDistFromTarget))
 				{
 					// Approaches beyond desiredDistFromTarget and backs off inside
 					// minDistFromTarget. Between them, only the fall applies.
-					vector = vector2 * moveSpeed * Time.deltaTime;
-					vector.y = vector.y + forceYVelocity * Time.deltaTime;
+					movement = targetDir * moveSpeed * Time.deltaTime;
+					movement.y = movement.y + forceYVelocity * Time.deltaTime;
 				}
-				else if (!(value >= minDistFromTarget))
+				else if (!(targetDist >= minDistFromTarget))
 				{
-					vector = -vector2 * moveSpeed * Time.deltaTime;
-					vector.y = vector.y + forceYVelocity * Time.deltaTime;
+					movement = -targetDir * moveSpeed * Time.deltaTime;
+					movement.y = movement.y + forceYVelocity * Time.deltaTime;
 				}
-				if (!(vector.magnitude <= 0f))
+				if (!(movement.magnitude <= 0f))
 				{
 					enemyAnim.isMoving = true;
 				}
@@ -124,16 +124,16 @@ public class EnemyMovement : MonoBehaviour
 				}
 				// Blocked sideways: a flier with no gravity rises, and a grounded walker hops with
 				// fallSpeed/2 upward.
-				if (vector.x != 0f && (charController.collisionFlags & CollisionFlags.Sides) != 0)
+				if (movement.x != 0f && (charController.collisionFlags & CollisionFlags.Sides) != 0)
 				{
 					if (canMoveVert && fallSpeed == 0f)
 					{
-						vector.y = moveSpeed * Time.deltaTime;
+						movement.y = moveSpeed * Time.deltaTime;
 					}
 					else if (charController.isGrounded)
 					{
 						forceYVelocity = fallSpeed / 2f;
-						vector.y = forceYVelocity * Time.deltaTime;
+						movement.y = forceYVelocity * Time.deltaTime;
 					}
 				}
 			}
@@ -141,29 +141,29 @@ public class EnemyMovement : MonoBehaviour
 			{
 				enemyAnim.isMoving = false;
 			}
-			Vector3 vector3;
-			if (!(vector2.x <= 0f))
+			Vector3 newLookDir;
+			if (!(targetDir.x <= 0f))
 			{
 				// The negative z turns the model partly toward the camera. Both branches build the
 				// same vector.
-				vector3 = new Vector3(vector2.x, vector2.y, 0f - lookAtScreenAmount);
+				newLookDir = new Vector3(targetDir.x, targetDir.y, 0f - lookAtScreenAmount);
 			}
 			else
 			{
-				vector3 = new Vector3(vector2.x, vector2.y, 0f - lookAtScreenAmount);
+				newLookDir = new Vector3(targetDir.x, targetDir.y, 0f - lookAtScreenAmount);
 			}
-			enemyModel.transform.rotation = Quaternion.Slerp(enemyModel.transform.rotation, Quaternion.LookRotation(vector3, Vector3.up), Time.deltaTime * 10f);
-			lookDir = vector3;
-			Vector3 vector4 = position;
+			enemyModel.transform.rotation = Quaternion.Slerp(enemyModel.transform.rotation, Quaternion.LookRotation(newLookDir, Vector3.up), Time.deltaTime * 10f);
+			lookDir = newLookDir;
+			Vector3 aimPos = position;
 			// Aims lookUpAmount above the target's origin. 57.29578 converts radians to degrees.
-			vector4.y += lookUpAmount;
-			float num = Mathf.Atan2(vector4.y - base.transform.position.y, vector4.x - base.transform.position.x);
-			float aAngle = num * 57.29578f;
+			aimPos.y += lookUpAmount;
+			float aimRadians = Mathf.Atan2(aimPos.y - base.transform.position.y, aimPos.x - base.transform.position.x);
+			float aAngle = aimRadians * 57.29578f;
 			enemyAnim.SetLookDegreesAngle(aAngle);
 		}
-		if (!(vector.magnitude <= 0f))
+		if (!(movement.magnitude <= 0f))
 		{
-			charController.Move(vector);
+			charController.Move(movement);
 		}
 	}
 

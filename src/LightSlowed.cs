@@ -44,9 +44,9 @@ public class LightSlowed : MonoBehaviour
 	public virtual void CheckIfLit()
 	{
 		Vector3 position = GameManager.Singleton().lantern.LightPos();
-		float num = GameManager.Singleton().lantern.LightRadius();
+		float lightRadius = GameManager.Singleton().lantern.LightRadius();
 		// A point exactly on the radius counts as lit.
-		if (!(Vector3.Distance(base.transform.position, position) > num))
+		if (!(Vector3.Distance(base.transform.position, position) > lightRadius))
 		{
 			isLit = true;
 		}

@@ -107,16 +107,16 @@ public class LitMaterialSwitcher : MonoBehaviour
 	/// </summary>
 	public virtual void RemoveLitRenderer(Renderer aRenderer)
 	{
-		int num = 0;
+		int index = 0;
 		foreach (Renderer renderer in litRenderers)
 		{
 			if (renderer == aRenderer)
 			{
-				litRenderers.RemoveAt(num);
+				litRenderers.RemoveAt(index);
 				break;
 			}
 
-			num++;
+			index++;
 		}
 	}
 }

@@ -138,38 +138,38 @@ public class PlayerAnimation : MonoBehaviour
 			aAngle += 360f;
 		}
 
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = 0f;
-		float num4 = default(float);
+		float forwardWeight = 0f;
+		float upWeight = 0f;
+		float downWeight = 0f;
+		float degreesFromVertical;
 		if (aAngle < 180f)
 		{
 			// In the upper half, forward weight grows with distance from 90: at 45 degrees forward
 			// is 0.5 and up 0.5.
-			num4 = Mathf.Abs(aAngle - 90f);
-			if (num4 > 0f)
+			degreesFromVertical = Mathf.Abs(aAngle - 90f);
+			if (degreesFromVertical > 0f)
 			{
-				num = num4 / 90f;
+				forwardWeight = degreesFromVertical / 90f;
 			}
 
-			num2 = 1f - num;
+			upWeight = 1f - forwardWeight;
 		}
 		else
 		{
 			// In the lower half the same is done around 270, so 315 gives forward 0.5 and down
 			// 0.5.
-			num4 = Mathf.Abs(aAngle - 270f);
-			if (num4 > 0f)
+			degreesFromVertical = Mathf.Abs(aAngle - 270f);
+			if (degreesFromVertical > 0f)
 			{
-				num = num4 / 90f;
+				forwardWeight = degreesFromVertical / 90f;
 			}
 
-			num3 = 1f - num;
+			downWeight = 1f - forwardWeight;
 		}
 
-		playerAnim[lookForwardAnimName].weight = num;
-		playerAnim[lookUpAnimName].weight = num2;
-		playerAnim[lookDownAnimName].weight = num3;
+		playerAnim[lookForwardAnimName].weight = forwardWeight;
+		playerAnim[lookUpAnimName].weight = upWeight;
+		playerAnim[lookDownAnimName].weight = downWeight;
 		playerAnim[lookForwardAnimName].enabled = true;
 		playerAnim[lookUpAnimName].enabled = true;
 		playerAnim[lookDownAnimName].enabled = true;

@@ -121,25 +121,25 @@ public class PlayerController : MonoBehaviour
 		position.y += chestHeight;
 		// Screen-to-world gives the camera's own depth for z, hence z is zeroed at the end.
 		lookPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		float num = Mathf.Atan2(lookPos.y - position.y, lookPos.x - position.x);
+		float aimRadians = Mathf.Atan2(lookPos.y - position.y, lookPos.x - position.x);
 		// Converts radians to degrees.
-		float aAngle = num * 57.29578f;
+		float aAngle = aimRadians * 57.29578f;
 		playerAnim.SetLookDegreesAngle(aAngle);
 		Vector3 vector = new Vector3(0.6f, 0f, 0f);
 		float x = vector.x;
 		float y = vector.y;
-		Vector3 right = vector;
+		Vector3 aimedOffset = vector;
 		// Rotates the 0.6 offset by the aim angle, so the weapon orbits the chest 0.6 units toward
 		// the cursor.
-		right.x = x * Mathf.Cos(num) - y * Mathf.Sin(num);
-		right.y = x * Mathf.Sin(num) + y * Mathf.Cos(num);
+		aimedOffset.x = x * Mathf.Cos(aimRadians) - y * Mathf.Sin(aimRadians);
+		aimedOffset.y = x * Mathf.Sin(aimRadians) + y * Mathf.Cos(aimRadians);
 		// Slerp rate; each frame moves about deltaTime times 10 of the way to the target rotation.
-		float num2 = 10f;
-		weaponTransform.position = position + right;
+		float slerpRate = 10f;
+		weaponTransform.position = position + aimedOffset;
 		weaponTransform.rotation = Quaternion.Slerp(
 			weaponTransform.rotation, 
-			Quaternion.LookRotation(right, Vector3.up), 
-			Time.deltaTime * num2);
+			Quaternion.LookRotation(aimedOffset, Vector3.up), 
+			Time.deltaTime * slerpRate);
 		if (lookPos.x > position.x)
 		{
 			lookHDir = new Vector3(1f, 0f, -1f);
@@ -152,7 +152,7 @@ public class PlayerController : MonoBehaviour
 		playerModel.transform.rotation = Quaternion.Slerp(
 			playerModel.transform.rotation, 
 			Quaternion.LookRotation(lookHDir, Vector3.up), 
-			Time.deltaTime * num2);
+			Time.deltaTime * slerpRate);
 		if ((bool) heldLantern)
 		{
 			Vector3 lanternDir;
@@ -168,7 +168,7 @@ public class PlayerController : MonoBehaviour
 			heldLantern.gameObject.transform.rotation = Quaternion.Slerp(
 				heldLantern.gameObject.transform.rotation, 
 				Quaternion.LookRotation(lanternDir, Vector3.up), 
-				Time.deltaTime * num2);
+				Time.deltaTime * slerpRate);
 		}
 
 		lookPos.z = 0f;
@@ -177,7 +177,7 @@ public class PlayerController : MonoBehaviour
 	private void HandleMovementInput()
 	{
 		float axisRaw = Input.GetAxisRaw("Horizontal");
-		bool flag = false;
+		bool isRunning = false;
 		// A 0.1 dead zone; any larger input moves at full speed, not proportionally.
 		if (!(Mathf.Abs(axisRaw) <= 0.1f))
 		{
@@ -195,12 +195,12 @@ public class PlayerController : MonoBehaviour
 			velocity.x = 0f;
 		}
 
-		float num = 2f;
+		float fallLerpRate = 2f;
 		if (!charController.isGrounded)
 		{
 			// Eases vertical speed toward -fallSpeed, so a 20 jump decays at rate 2 per second
 			// rather than stopping.
-			velocity.y = Mathf.Lerp(velocity.y, 0f - fallSpeed, Time.deltaTime * num);
+			velocity.y = Mathf.Lerp(velocity.y, 0f - fallSpeed, Time.deltaTime * fallLerpRate);
 			isMidair = true;
 		}
 		else
@@ -208,7 +208,7 @@ public class PlayerController : MonoBehaviour
 			// Running is only reported while grounded, so the run clip never plays midair.
 			if (velocity.x != 0f)
 			{
-				flag = true;
+				isRunning = true;
 			}
 
 			if (Input.GetButtonDown("Jump"))
@@ -224,10 +224,10 @@ public class PlayerController : MonoBehaviour
 		}
 
 		charController.Move(velocity * Time.deltaTime);
-		playerAnim.isRunning = flag;
+		playerAnim.isRunning = isRunning;
 		if ((bool) heldLantern)
 		{
-			heldLantern.SetIsRunning(flag);
+			heldLantern.SetIsRunning(isRunning);
 		}
 	}
 

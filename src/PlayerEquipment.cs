@@ -26,14 +26,14 @@ public class PlayerEquipment : MonoBehaviour
 		// Switching is ignored while the weapon is disabled for carrying the lantern.
 		if (isEnabled)
 		{
-			int num = lastWeaponIndex + 1;
+			int nextWeaponIndex = lastWeaponIndex + 1;
 			// Wraps to the first weapon after the last one.
-			if (num > weapons.Length - 1)
+			if (nextWeaponIndex > weapons.Length - 1)
 			{
-				num = 0;
+				nextWeaponIndex = 0;
 			}
 
-			EquipWeapon(num);
+			EquipWeapon(nextWeaponIndex);
 		}
 	}
 
