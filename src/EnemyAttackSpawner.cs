@@ -70,7 +70,7 @@ public class EnemyAttackSpawner : MonoBehaviour
 		enemyAnim.PlayAttackAnim();
 		Projectile theProjectile = (Projectile)UnityEngine.Object.Instantiate(attackProjectile, firingTransform.position, firingTransform.rotation);
 		theProjectile.SetDirection(enemyMovement.lookDir);
-		theProjectile.team = 1;
+		theProjectile.team = GameManager.enemyTeam;
 		// The cooldown counts from the shot, not from when the animation ends.
 		yield return new WaitForSeconds(minSecsBetweenAttacks);
 		canFire = true;

@@ -155,10 +155,10 @@ public class EnemyMovement : MonoBehaviour
 			enemyModel.transform.rotation = Quaternion.Slerp(enemyModel.transform.rotation, Quaternion.LookRotation(newLookDir, Vector3.up), Time.deltaTime * 10f);
 			lookDir = newLookDir;
 			Vector3 aimPos = position;
-			// Aims lookUpAmount above the target's origin. 57.29578 converts radians to degrees.
+			// Aims lookUpAmount above the target's origin.
 			aimPos.y += lookUpAmount;
 			float aimRadians = Mathf.Atan2(aimPos.y - base.transform.position.y, aimPos.x - base.transform.position.x);
-			float aAngle = aimRadians * 57.29578f;
+			float aAngle = aimRadians * Mathf.Rad2Deg;
 			enemyAnim.SetLookDegreesAngle(aAngle);
 		}
 		if (!(movement.magnitude <= 0f))

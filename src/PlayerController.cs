@@ -123,7 +123,7 @@ public class PlayerController : MonoBehaviour
 		lookPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		float aimRadians = Mathf.Atan2(lookPos.y - position.y, lookPos.x - position.x);
 		// Converts radians to degrees.
-		float aAngle = aimRadians * 57.29578f;
+		float aAngle = aimRadians * Mathf.Rad2Deg;
 		playerAnim.SetLookDegreesAngle(aAngle);
 		Vector3 vector = new Vector3(0.6f, 0f, 0f);
 		float x = vector.x;

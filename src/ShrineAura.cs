@@ -33,7 +33,7 @@ public class ShrineAura :  MonoBehaviour {
 		shrineAnim[emptyAnimName].wrapMode = WrapMode.ClampForever;	
 	}
 	
-	// Called via lantern's hitEffects -> aNGOObject
+	// Called by the lantern when it is picked up or put down.
 	public virtual void StopFeedingLantern() { isFeedingLantern = false; }
 	
 	public virtual void StartFeedingLantern() { isFeedingLantern = true; }

@@ -175,6 +175,8 @@ namespace UnityEngine
 	{
 		public const float Deg2Rad = (float)(Math.PI / 180.0);
 
+		public const float Rad2Deg = (float)(180.0 / Math.PI);
+
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
 
 		public static float Abs(float f) => Math.Abs(f);
